@@ -312,11 +312,14 @@ public class ButtonsCode : MonoBehaviour
     {
         // Advances CLevel by one; NextLast below resets it to 1 instead.
         PlayerPrefs.SetInt("Levels", 0); PlayerPrefs.SetInt("CLevel", PlayerPrefs.GetInt("CLevel") + 1);
+        // The level-complete panel stopped time; the next level runs with it going again.
+        Time.timeScale = 1;
         SceneManager.LoadScene("Scene01");
     }
     public void NextLast() // Next_Last Button....
     {
         PlayerPrefs.SetInt("Levels", 0); PlayerPrefs.SetInt("CLevel", 1);
+        Time.timeScale = 1;
         SceneManager.LoadScene("Scene01");
     }
 
