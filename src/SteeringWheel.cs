@@ -12,11 +12,6 @@ public class SteeringWheel : MonoBehaviour
     public Vector2 centre = new Vector2(200, 200); // screen pixels
     public float radius = 150;
 
-    void Start()
-    {
-        wheelAngle = 0;
-    }
-
     void Update()
     {
         bool held = false;
