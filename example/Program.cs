@@ -73,16 +73,11 @@ public static class Program
                 Scenes.Car.thisController = Enum.Parse<CarController.ControllerType>(w[1]);
                 break;
             case "touch":
-                Touch[] touches = new Touch[w.Length / 2];
-                for (int i = 0; i < touches.Length; i++)
+                if (w.Length != 3 && w.Length != 5)
                 {
-                    touches[i].position = new Vector2(Number(w[1 + 2 * i]), Number(w[2 + 2 * i]));
-                    if (i < Input.touchCount)
-                    {
-                        touches[i].deltaPosition = touches[i].position - Input.touches[i].position;
-                    }
+                    return false;
                 }
-                Input.touches = touches;
+                Scenes.Touch(w.Skip(1).Select(Number).ToArray());
                 break;
             case "lift":
                 Input.touches = new Touch[0];

@@ -34,6 +34,21 @@ public static class Scenes
         }
     }
 
+    // Fingers on the screen at these pixels, x and y each, every one moved from where it was.
+    public static void Touch(params float[] xy)
+    {
+        Touch[] touches = new Touch[xy.Length / 2];
+        for (int i = 0; i < touches.Length; i++)
+        {
+            touches[i].position = new Vector2(xy[2 * i], xy[2 * i + 1]);
+            if (i < Input.touchCount)
+            {
+                touches[i].deltaPosition = touches[i].position - Input.touches[i].position;
+            }
+        }
+        Input.touches = touches;
+    }
+
     // The number of the level shown, 0 for none.
     public static int Shown()
     {

@@ -33,13 +33,7 @@ public class GameTests
 
     static void Touch(params float[] xy)
     {
-        Touch[] touches = new Touch[xy.Length / 2];
-        for (int i = 0; i < touches.Length; i++)
-        {
-            touches[i].position = new Vector2(xy[2 * i], xy[2 * i + 1]);
-            touches[i].deltaPosition = i < Input.touchCount ? touches[i].position - Input.touches[i].position : new Vector2(0, 0);
-        }
-        Input.touches = touches;
+        Scenes.Touch(xy);
         Host.Frame(1 / 60f);
     }
 
