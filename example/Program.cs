@@ -21,7 +21,7 @@ public static class Program
             {
                 done = words.Length == 0 || Command(words);
             }
-            catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException)
+            catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException || e is TargetException || e is NullReferenceException)
             {
                 done = false;
             }

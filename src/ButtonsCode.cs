@@ -30,7 +30,7 @@ public class ButtonsCode : MonoBehaviour
 
     void Start()
     {
-        Ads = true; count = 0;
+        Ads = true; count = PlayerPrefs.GetInt("Sound");
         Check_Sound = true; Check_MainMenu = true; Check_Levels = true;
     }
 
@@ -91,8 +91,8 @@ public class ButtonsCode : MonoBehaviour
     }
 
     /// <summary>
-    /// count starts at 0 in every scene regardless of the stored pref, so the first press always
-    /// mutes.
+    /// count starts from the stored "Sound" pref in every scene, so a press toggles from the saved
+    /// state.
     /// </summary>
     public void Sound_ON_OFF() // Sound Button....
     {

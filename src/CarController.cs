@@ -127,7 +127,10 @@ public class CarController : MonoBehaviour
       }
       else
       {
-        // When coasting, only the rear wheels get a light brake torque to slow the car.
+        // When coasting, the front wheels are released and only the rear wheels get a light brake
+        // torque to slow the car.
+        frontWheel.brakeTorque = 0;
+        frontWheel2.brakeTorque = 0;
         rearWheel.brakeTorque = 300;
         rearWheel2.brakeTorque = 300;
       }

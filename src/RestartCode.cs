@@ -18,10 +18,15 @@ public class RestartCode : MonoBehaviour {
     /// </summary>
     public GameObject Lev1 ,Lev2, Lev3, Lev4, Lev5, Lev6, Lev7, Lev8, Lev9, Lev10, Lev11, Lev12, Lev13, Lev14, Lev15;
     /// <summary>
-    /// While this is true, Update sends the analytics event and reapplies the level selection.
+    /// While this is true, Update reapplies the level selection.
     /// Start sets it to true and T11 sets it to false, which ends the per-frame work.
     /// </summary>
     bool Check_Level;
+    /// <summary>
+    /// Start sets this to true and the first Update sends the analytics event and clears it, so
+    /// the event goes out once per level start.
+    /// </summary>
+    bool Check_Analytics;
     /// <summary>
     /// This is static, so it is shared by every instance and by every scene that reads
     /// RestartCode.Cam. Start sets it to true each time a RestartCode starts, and nothing in this
@@ -36,6 +41,7 @@ public class RestartCode : MonoBehaviour {
         // Because this starts true, the first Update already applies the level, so the chosen
         // level shows from the first rendered frame.
         Check_Level = true;
+        Check_Analytics = true;
 
     }
     /// <summary>
@@ -51,13 +57,16 @@ public class RestartCode : MonoBehaviour {
        
         if (Check_Level)
         {
-            // Because this block runs every frame until T11 fires, the analytics event is sent
-            // once per frame for about two seconds, not once per race. At 60 frames per second
-            // that is roughly 120 "LevelStart_v1" events, each carrying the same L_Index.
-            AnalyticsEvent.Custom("LevelStart_v1", new Dictionary<string, object>
-           {
-                  { "L_Index",PlayerPrefs.GetInt("CLevel")}
-           });
+            // This block runs every frame until T11 fires, so the analytics event is sent only on
+            // the first of them: one "LevelStart_v1" per race.
+            if (Check_Analytics)
+            {
+                Check_Analytics = false;
+                AnalyticsEvent.Custom("LevelStart_v1", new Dictionary<string, object>
+               {
+                      { "L_Index",PlayerPrefs.GetInt("CLevel")}
+               });
+            }
 
             // "CLevel" is read from PlayerPrefs and compared against 1 to 15. GetInt returns 0
             // when the key is missing, and 0 matches no branch. For 0 or any value outside 1 to

@@ -122,11 +122,11 @@ public class GameTests
         Assert.True(Car.gameObject.activeSelf);
         Assert.True(Scenes.Follow.gameObject.activeSelf);
         Assert.Equal(1f, AudioListener.volume);
-        Assert.Contains("analytics: LevelStart_v1 L_Index=3", Host.Lines);
         Scenes.Levels[3].SetActive(false);
         Scenes.Wait(0.1f);
         Assert.True(Scenes.Levels[3].activeSelf);
         Scenes.Wait(2);
+        Assert.Equal(1, Count("analytics: LevelStart_v1 L_Index=3"));
         int sent = Host.Lines.Count;
         Scenes.Levels[3].SetActive(false);
         Scenes.Wait(0.5f);
@@ -177,6 +177,9 @@ public class GameTests
     public void CoastingBrakesTheRearWheelsOnly()
     {
         Level(1);
+        General.Instance.Brake = true;
+        Scenes.Wait(0.1f);
+        General.Instance.Brake = false;
         Scenes.Wait(0.1f);
         Assert.Equal((0f, 0f, 300f, 300f), (Car.frontWheel.brakeTorque, Car.frontWheel.motorTorque, Car.rearWheel.brakeTorque, Car.rearWheel2.brakeTorque));
         Assert.False(Car.brakeLight01.enabled);
