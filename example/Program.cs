@@ -21,7 +21,7 @@ public static class Program
             {
                 done = words.Length == 0 || Command(words);
             }
-            catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException || e is TargetException || e is NullReferenceException)
+            catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException)
             {
                 done = false;
             }
@@ -37,9 +37,16 @@ public static class Program
         return float.Parse(word, CultureInfo.InvariantCulture);
     }
 
+    // The commands that act on Scene01's buttons, pedals or car, which don't exist while it loads.
+    static readonly string[] InScene = { "click", "slider", "press", "release", "control", "speed", "hit", "finish" };
+
     // Acts as the player, then runs one frame, in which the player's act lands.
     static bool Command(string[] w)
     {
+        if (!Scenes.Buttons && InScene.Contains(w[0]))
+        {
+            return false;
+        }
         switch (w[0])
         {
             case "click":
