@@ -81,24 +81,24 @@ public class CameraControl : MonoBehaviour
 	{
 		if (Input.touchCount == 2)
 		{
-			Touch _touch = Input.GetTouch (0);
+			Touch touchZero = Input.GetTouch (0);
 			Touch touchOne = Input.GetTouch (1);
 
 			// Both fingers must be above 400 pixels from the bottom of the screen to zoom.
-			if (_touch.position.y > 400f)
+			if (touchZero.position.y > 400f)
 			{
 				if (touchOne.position.y > 400f) {
 					isOrbit = false;
 
 					// Find the position in the previous frame of each touch.
-					Vector2 touchZeroPrevPos = _touch.position - _touch.deltaPosition;
+					Vector2 touchZeroPrevPos = touchZero.position - touchZero.deltaPosition;
 					Vector2 touchOnePrevPos = touchOne.position - touchOne.deltaPosition;
 
 					// Find the magnitude of the vector (the distance) between the touches in each frame.
 					float prevTouchDeltaMag = (touchZeroPrevPos - touchOnePrevPos).magnitude;
 					// Fingers spreading from 100 to 150 pixels give a difference of -50, so the
 					// field of view drops by 5 and the view zooms in.
-					float touchDeltaMag = (_touch.position - touchOne.position).magnitude;
+					float touchDeltaMag = (touchZero.position - touchOne.position).magnitude;
 
 					// Find the difference in the distances between each frame.
 					float deltaMagnitudeDiff = prevTouchDeltaMag - touchDeltaMag;
