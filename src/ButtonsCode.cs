@@ -208,7 +208,7 @@ public class ButtonsCode : MonoBehaviour
         Loading.SetActive(true);
         Check_MainMenu = true; Check_Levels = true;
         // Returning to the menu resets CLevel to 0.
-        PlayerPrefs.SetInt("Main", 1); PlayerPrefs.SetInt("Levels", 0); PlayerPrefs.SetInt("CLevel", 0); ;
+        PlayerPrefs.SetInt("Main", 1); PlayerPrefs.SetInt("Levels", 0); PlayerPrefs.SetInt("CLevel", 0);
         Time.timeScale = 1;
         if (PlayerPrefs.GetInt("Sound") == 1)
         {

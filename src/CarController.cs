@@ -187,7 +187,7 @@ public class CarController : MonoBehaviour
       {
         engineSoundPitch = currentSpeed / 10;
         // At 36 km/h the pitch becomes 3.6 plus 0.25, which is 3.85.
-        engineSound.pitch = (engineSoundPitch) + 0.25f;
+        engineSound.pitch = engineSoundPitch + 0.25f;
       }
       else
       {
