@@ -23,11 +23,6 @@ public class RestartCode : MonoBehaviour {
     /// </summary>
     bool Check_Level;
     /// <summary>
-    /// Start sets this to true and the first Update sends the analytics event and clears it, so
-    /// the event goes out once per level start.
-    /// </summary>
-    bool Check_Analytics;
-    /// <summary>
     /// This is static, so it is shared by every instance and by every scene that reads
     /// RestartCode.Cam. Start sets it to true each time a RestartCode starts, and nothing in this
     /// class sets it back to false.
@@ -41,7 +36,12 @@ public class RestartCode : MonoBehaviour {
         // Because this starts true, the first Update already applies the level, so the chosen
         // level shows from the first rendered frame.
         Check_Level = true;
-        Check_Analytics = true;
+        // Sent here rather than in Update, which repeats for about two seconds, so there is one
+        // "LevelStart_v1" per race.
+        AnalyticsEvent.Custom("LevelStart_v1", new Dictionary<string, object>
+       {
+              { "L_Index",PlayerPrefs.GetInt("CLevel")}
+       });
 
     }
     /// <summary>
@@ -57,22 +57,10 @@ public class RestartCode : MonoBehaviour {
        
         if (Check_Level)
         {
-            // This block runs every frame until T11 fires, so the analytics event is sent only on
-            // the first of them: one "LevelStart_v1" per race.
-            if (Check_Analytics)
-            {
-                Check_Analytics = false;
-                AnalyticsEvent.Custom("LevelStart_v1", new Dictionary<string, object>
-               {
-                      { "L_Index",PlayerPrefs.GetInt("CLevel")}
-               });
-            }
-
             // "CLevel" is read from PlayerPrefs and compared against 1 to 15. GetInt returns 0
             // when the key is missing, and 0 matches no branch. For 0 or any value outside 1 to
             // 15, the car and camera are not turned on, the volume is not set, and every LevN
-            // keeps the state it had in the scene. Only the analytics event and the Invoke still
-            // run.
+            // keeps the state it had in the scene. Only the Invoke still runs.
             if (PlayerPrefs.GetInt("CLevel") == 1) { // Leveeelllllllllllll1
                
                 // The car and camera are turned on only inside a matching branch. They stay in
@@ -423,7 +411,7 @@ public class RestartCode : MonoBehaviour {
  
     }
     /// <summary>
-    /// Stops the per-frame level setup and analytics once the delay passes. Objects stay in
+    /// Stops the per-frame level setup once the delay passes. Objects stay in
     /// whatever state the last Update left them.
     /// </summary>
     void T11()
